@@ -1,0 +1,8 @@
+namespace _ColorSwitchSpinner {
+    public enum GameState {
+        Prepare,
+        Playing,
+        PreGameOver,
+        GameOver
+    }
+}

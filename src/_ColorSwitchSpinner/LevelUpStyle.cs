@@ -1,0 +1,4 @@
+namespace _ColorSwitchSpinner {
+    public enum LevelUpStyle {
+    }
+}
