@@ -7,6 +7,7 @@ public class LevelChanger : MonoBehaviour
     public AudioClip lanvira;
     public Animator animator; // Animator thats handle animation play and transition between animations
     public Camera mainCamera;
+    private int levelToLoad = 1;
 
     void Update()
     {
@@ -15,6 +16,7 @@ public class LevelChanger : MonoBehaviour
 
     public void FadeToLevel(int level) // this method can be called to switch level
     {
+        levelToLoad = level;
         // Only starts the fade animation; the scene change happens in OnFadeComplete.
         animator.SetTrigger("fadeout"); // switch an Trigger so that animation starts transition
     }
@@ -42,7 +44,7 @@ public class LevelChanger : MonoBehaviour
 
     public void OnFadeComplete()
     {
-        // Loads the scene at build index 1.
-        SceneManager.LoadScene(1);
+        // Loads the level given to FadeToLevel (build index 1 until then).
+        SceneManager.LoadScene(levelToLoad);
     }
 }

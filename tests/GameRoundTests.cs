@@ -92,5 +92,10 @@ public class GameRoundTests : World {
         Assert.Equal (0, spinner.localEulerAngles.z);
         Host.Frame (0.5f);
         Assert.Equal (45, spinner.localEulerAngles.z);
+
+        spinner.localScale = Vector3.one * 2;
+        Host.Frame (0.1f);
+        Host.Frame (0.1f);
+        Assert.Equal (Vector3.one * 0.5f, spinner.localScale);
     }
 }

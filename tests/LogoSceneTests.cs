@@ -16,6 +16,11 @@ public class LogoSceneTests : World {
         var sounds = new[] { "mibebex", "lanvira", "lanvira", "lanvira" }.Select (clip => $"  sound {clip} at (0, 1, -10), volume 0.75");
         Assert.Equal (sounds, output.ToString ().Split (Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
 
+        Scenes.levelChanger.FadeToLevel (0);
+        Scenes.levelChanger.OnFadeComplete ();
+        Host.Frame (0.1f);
+        Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
+
         Scenes.levelChanger.FadeToLevel (1);
         Host.Frame (0.1f);
         Assert.Equal ("fadeout", Scenes.levelChanger.animator.trigger);

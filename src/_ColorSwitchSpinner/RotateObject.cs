@@ -53,7 +53,7 @@ namespace _ColorSwitchSpinner {
         void Update () {
             if (transform.lossyScale != Vector3.one) {
                 Debug.Break ();
-                Vector3 v = Vector3.one;
+                Vector3 v = transform.localScale;
                 float ratio = Vector3.one.x / transform.lossyScale.x;
                 v *= ratio;
                 transform.localScale = v;
