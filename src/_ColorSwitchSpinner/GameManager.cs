@@ -223,12 +223,8 @@ namespace _ColorSwitchSpinner
 
         public void Die()
         {
-            bool val = false;
             // A second chance needs premium features enabled and a rewarded ad ready.
-            if (IsPremiumFeaturesEnabled() && AdDisplayer.Instance.CanShowRewardedAd())
-                val = true;
-            else
-                val = false;
+            bool rewardedAdReady = IsPremiumFeaturesEnabled() && AdDisplayer.Instance.CanShowRewardedAd();
 
 
             // When an ad is available, each death with recoveries left uses one. With
@@ -236,7 +232,7 @@ namespace _ColorSwitchSpinner
             // GameOver.
             if (recoveryCount > 0 || infiniteRecovery)
             {
-                if (val == true)
+                if (rewardedAdReady)
                 {
                     recoveryCount--;
                     if (SoundManager.Instance.background != null)
